@@ -21,7 +21,7 @@ public class WeaponSplatt : MonoBehaviour
 	}
 	void Update()
 	{
-		if (GameManager.gameState == GameState.Playing)
+		if (GameManager.gameState == GameManager.CURRENT_GAME_STATE.PLAYING)
 		{
 			if (Input.GetButtonDown("Fire1"))
 			{

@@ -19,7 +19,7 @@ public class WeaponThrow : WeaponExtension
 	}
 	void Update()
 	{
-		if (GameManager.gameState == GameState.Playing)
+		if (GameManager.gameState == GameManager.CURRENT_GAME_STATE.PLAYING)
 		{
 			if (Input.GetButtonDown("Fire1"))
 			{
