@@ -32,8 +32,12 @@ public class WeaponTests
 	public void GunPaysAndPushesOncePerShotAtItsFireRate()
 	{
 		var scene = new Scene("gun");
+		var gun = (WeaponShotRaycast)scene.weapon;
+		(gun.EARN_CASH, gun.Damage) = (3, 5);
 		scene.Click(X, Y, 1.0f);
-		AssertPaid(scene, 2);
+		Assert.Equal(6, Money);
+		Assert.Equal("6", scene.menu.moneyText.text);
+		Assert.Equal(90, scene.dummy.health);
 		Assert.Equal(20f, scene.dummy.GetComponent<Rigidbody>().velocity.z, 3);
 	}
 

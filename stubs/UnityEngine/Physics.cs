@@ -88,13 +88,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1;
 
 		static float Scale(ForceMode mode) => mode == ForceMode.Impulse ? 1 : Time.deltaTime;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force * (Scale(mode) / mass);
+		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force * Scale(mode);
 
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => angularVelocity += torque * (Scale(mode) / mass);
+		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => angularVelocity += torque * Scale(mode);
 
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force)
 		{
