@@ -113,7 +113,7 @@ public class SplattObject : WeaponExtension
 				PlayerPrefs.SetInt ("money", totalMoney);
 				mMenu.UpdateMoneyCounter (totalMoney);
 				
-				var hit = FindObjectOfType<Dummy>();
+				var hit = (hitCollLayer == 9 ? hitColl.gameObject : hitInfo.hitGameObject).transform.root.GetComponent<Dummy>();
 				if ( hit ){
 					hit.TakeDamage(Damage);
 				}
