@@ -75,17 +75,17 @@ public class WeaponPunch : WeaponExtension
                     }
                 }
             }
-            // Gloves move along world forward, not toward their aim, and keep going until
+            // Gloves move along their own forward, toward their aim, and keep going until
             // attackHit stops them.
             if (attackingR)
             {
                 float step = speed * Time.deltaTime;
-                handR.transform.Translate(Vector3.forward * step,Space.World);
+                handR.transform.Translate(Vector3.forward * step,Space.Self);
             }
             if (attackingL)
             {
                 float step = speed * Time.deltaTime;
-                handL.transform.Translate(Vector3.forward * step, Space.World);
+                handL.transform.Translate(Vector3.forward * step, Space.Self);
             }
         }
     }
