@@ -85,9 +85,9 @@ public class WeaponClawRaycast : WeaponExtension
                         }
                         Vector3 hitPoint = Vector3.Lerp(hit.point, mCamera.transform.position, 0.08f); // Adjust decal off wall
                         Quaternion hitObjRotation = Quaternion.FromToRotation(-Vector3.forward, hit.normal);
-                        // This replaces the surface-aligned rotation from the previous line, so
-                        // the scratch only gets a random 0 to 90 degree spin about Z.
-                        hitObjRotation = Quaternion.AngleAxis(UnityEngine.Random.Range(0f, 90f), Vector3.forward);
+                        // The scratch keeps the surface-aligned rotation from the previous line
+                        // and gets a random 0 to 90 degree spin about its own Z.
+                        hitObjRotation = hitObjRotation * Quaternion.AngleAxis(UnityEngine.Random.Range(0f, 90f), Vector3.forward);
                         UVPaint.Create(hit.transform.root.gameObject, hitPoint, hitObjRotation, scratchDecal[UnityEngine.Random.Range(0, scratchDecal.Length)], new UVPaint_Options[] { UVPaint.DecalSize(1f) });
                         Instantiate(hitParticles, hit.point, Quaternion.identity);
                         audioSource.PlayOneShot(clawSound);

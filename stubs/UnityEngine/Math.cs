@@ -82,6 +82,15 @@ namespace UnityEngine
 			return v + t * q.w + Vector3.Cross(u, t);
 		}
 
+		/// <summary>
+		/// b's rotation, then a's.
+		/// </summary>
+		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
+			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+			a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
+			a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
+			a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			float half = angle * MathF.PI / 360f;
