@@ -59,9 +59,9 @@ public class WeaponElectro : WeaponExtension
                 pointerEventData.position = Input.mousePosition;
                 List<RaycastResult> results = new List<RaycastResult>();
                 EventSystem.current.RaycastAll(pointerEventData, results);
-                // Despite its name, hitUI is true when no layer 5 (UI) object is under the
-                // pointer, and it allows the shot.
-                bool hitUI = true;
+                // missedUI is true when no layer 5 (UI) object is under the pointer, and it allows
+                // the shot.
+                bool missedUI = true;
                 if (results.Count > 0)
                 {
                     foreach (RaycastResult result in results)
@@ -69,11 +69,11 @@ public class WeaponElectro : WeaponExtension
                         if (result.gameObject.layer == 5)
                         {
                             Debug.Log("Hit UI Obj!");
-                            hitUI = false;
+                            missedUI = false;
                         }
                     }
                 }
-                if (!EventSystem.current.IsPointerOverGameObject() && hitUI)
+                if (!EventSystem.current.IsPointerOverGameObject() && missedUI)
                 {
                     Vector3 mousePos = new Vector3(0, 0, 0);
                     if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)

@@ -56,7 +56,7 @@ public class WeaponShotRaycast : WeaponExtension
                 pointerEventData.position = Input.mousePosition;
                 List<RaycastResult> results = new List<RaycastResult>();
                 EventSystem.current.RaycastAll(pointerEventData, results);
-                bool hitUI = true;
+                bool missedUI = true;
                 if (results.Count > 0)
                 {
                     foreach (RaycastResult result in results)
@@ -64,11 +64,11 @@ public class WeaponShotRaycast : WeaponExtension
                         if (result.gameObject.layer == 5)
                         {
                             Debug.Log("Hit UI Obj!");
-                            hitUI = false;
+                            missedUI = false;
                         }
                     }
                 }
-                if (!EventSystem.current.IsPointerOverGameObject() && hitUI)
+                if (!EventSystem.current.IsPointerOverGameObject() && missedUI)
                 {
                     currentWaitTime -= Time.deltaTime;
                     if (currentWaitTime <= 0)

@@ -57,7 +57,7 @@ public class WeaponShotgunRay : WeaponExtension
                 pointerEventData.position = Input.mousePosition;
                 List<RaycastResult> results = new List<RaycastResult>();
                 EventSystem.current.RaycastAll(pointerEventData, results);
-                bool hitUI = true;
+                bool missedUI = true;
                 if (results.Count > 0)
                 {
                     foreach (RaycastResult result in results)
@@ -65,11 +65,11 @@ public class WeaponShotgunRay : WeaponExtension
                         if (result.gameObject.layer == 5)
                         {
                             Debug.Log("Hit UI Obj!");
-                            hitUI = false;
+                            missedUI = false;
                         }
                     }
                 }
-                if (!EventSystem.current.IsPointerOverGameObject() && hitUI)
+                if (!EventSystem.current.IsPointerOverGameObject() && missedUI)
                 {
                     // The delay counts down only while firing is allowed, so the first shot waits
                     // one full delay unless release reset it to zero.

@@ -34,7 +34,7 @@ public class WeaponSplatt : MonoBehaviour
 
 				// Cleared when any result is on layer 5, Unity's built-in UI layer; the launch
 				// needs it still set.
-				bool hitUI = true;
+				bool missedUI = true;
 
 				if (raycastResults.Count > 0)
 				{
@@ -43,12 +43,12 @@ public class WeaponSplatt : MonoBehaviour
 						if (rr.gameObject.layer == 5)
 						{
 							Debug.Log("Hit UI Obj!");
-							hitUI = false;
+							missedUI = false;
 						}
 					}
 				}
 
-				if (!EventSystem.current.IsPointerOverGameObject() && hitUI)
+				if (!EventSystem.current.IsPointerOverGameObject() && missedUI)
 				{
 					// Stays at the screen origin on any platform not listed below.
 					Vector3 touchPos = new Vector3(0, 0, 0);

@@ -30,19 +30,19 @@ public class WeaponThrow : WeaponExtension
 
 		        EventSystem.current.RaycastAll(pointerData, raycastResults);
 
-		        bool hitUI = true;
+		        bool missedUI = true;
 
 		        // Layer 5 is Unity's built-in UI layer; any hit there blocks the throw.
 		        if (raycastResults.Count > 0) {
 		            foreach (RaycastResult rr in raycastResults) {
 		                if (rr.gameObject.layer == 5) {
 		                    Debug.Log("Hit UI Obj!");
-		                    hitUI = false;
+		                    missedUI = false;
 		                }
 		            }
 		        }
 				
-				if (!EventSystem.current.IsPointerOverGameObject() && hitUI) {
+				if (!EventSystem.current.IsPointerOverGameObject() && missedUI) {
 					// Remains zero on platforms other than the editors and mobile players.
 					Vector3 touchPos = new Vector3(0, 0, 0);
 					if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
