@@ -88,7 +88,7 @@ public class WeaponClawRaycast : WeaponExtension
                         // The scratch keeps the surface-aligned rotation from the previous line
                         // and gets a random 0 to 90 degree spin about its own Z.
                         hitObjRotation = hitObjRotation * Quaternion.AngleAxis(UnityEngine.Random.Range(0f, 90f), Vector3.forward);
-                        UVPaint.Create(hit.transform.root.gameObject, hitPoint, hitObjRotation, scratchDecal[UnityEngine.Random.Range(0, scratchDecal.Length)], new UVPaint_Options[] { UVPaint.DecalSize(1f) });
+                        UVPaint.Create(hit.transform.root.gameObject, hitPoint, hitObjRotation, scratchDecal[UnityEngine.Random.Range(0, scratchDecal.Length)], UVPaint.DecalSize(1f));
                         Instantiate(hitParticles, hit.point, Quaternion.identity);
                         audioSource.PlayOneShot(clawSound);
                         // Only layer 9 pays money and deals damage; other hits on layerMask still

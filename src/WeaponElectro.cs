@@ -138,7 +138,7 @@ public class WeaponElectro : WeaponExtension
                             // The burn point is pulled 10% toward this weapon's own position, not
                             // toward the camera.
                             Vector3 hitPoint = Vector3.Lerp(hit.point, transform.position, 0.1f); // Adjust decal off wall
-                            UVPaint.Create(hit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, hit.normal), burnDecal, new UVPaint_Options[] { UVPaint.DecalSize(1f) });
+                            UVPaint.Create(hit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, hit.normal), burnDecal, UVPaint.DecalSize(1f));
 
                             if (hit.transform.gameObject.layer == 9)
                             {

@@ -82,7 +82,7 @@ public class WeaponMelee : WeaponExtension
             rigidBody.AddForce(transform.forward * forceHit, ForceMode.Impulse);
         }
         Vector3 hitPoint = Vector3.Lerp(holdHit.point, mCamera.transform.position, 0.09f); // Adjust decal off wall
-        UVPaint.Create(holdHit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, holdHit.normal), hitDecal, new UVPaint_Options[] { UVPaint.DecalSize(1f) });
+        UVPaint.Create(holdHit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, holdHit.normal), hitDecal, UVPaint.DecalSize(1f));
         audioSource.PlayOneShot(hitSound);
         attacking = false;
         // The weapon goes back to where it was at Start, ready for the next press.

@@ -118,7 +118,7 @@ public class WeaponPunch : WeaponExtension
                 mDummy.TakeDamage(Damage);
             }
             Vector3 hitPoint = Vector3.Lerp(holdHit.point, mCamera.transform.position, 0.09f); // Adjust decal off wall
-            UVPaint.Create(holdHit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, holdHit.normal), hitDecal, new UVPaint_Options[] { UVPaint.DecalSize(1f) });
+            UVPaint.Create(holdHit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, holdHit.normal), hitDecal, UVPaint.DecalSize(1f));
             Instantiate(hitParticles, holdHit.point, Quaternion.identity);
         }
         gloveR.enabled = false;

@@ -104,7 +104,7 @@ public class WeaponShotRaycast : WeaponExtension
                                 rigidBody.AddForce(transform.forward * forceHit, ForceMode.Impulse);
                             }
                             Vector3 hitPoint = Vector3.Lerp(hit.point, mCamera.transform.position, 0.08f); // Adjust decal off wall
-                            UVPaint.Create(hit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, hit.normal), bulletDecal, new UVPaint_Options[] { UVPaint.DecalSize(1f) });
+                            UVPaint.Create(hit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, hit.normal), bulletDecal, UVPaint.DecalSize(1f));
                             Instantiate(hitParticles, hit.point, Quaternion.identity);
                             audioSource.PlayOneShot(shotSound);
                             // Layer 9 hits alone pay money and damage the dummy; other layers only

@@ -103,7 +103,7 @@ public class WeaponShotgunRay : WeaponExtension
                             Vector3 hitPoint = Vector3.Lerp(hit.point, mCamera.transform.position, 0.08f); // Adjust decal off wall
                             // A single larger decal marks only the aiming hit; pellets add
                             // particles and force, not decals.
-                            UVPaint.Create(hit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, hit.normal), bulletDecal, new UVPaint_Options[] { UVPaint.DecalSize(1.5f) });
+                            UVPaint.Create(hit.transform.root.gameObject, hitPoint, Quaternion.FromToRotation(-Vector3.forward, hit.normal), bulletDecal, UVPaint.DecalSize(1.5f));
                             // The <= runs pelletCount + 1 times, so the default of 1 fires two
                             // pellets.
                             for (int pellet = 0; pellet <= pelletCount; pellet++)
