@@ -22,7 +22,7 @@ public class ProgressBar: MonoBehaviour {
 
 		float percentage = (bar_slider.fillAmount * 100);
 
-		loading_Percent.text =  string.Empty + percentage.ToString("F0") + " %";
+		loading_Percent.text =  percentage.ToString("F0") + " %";
 
 		// Image clamps fillAmount to 1, so this exact match is reachable.
 		if (bar_slider.fillAmount == 1) 
